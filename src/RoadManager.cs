@@ -47,6 +47,7 @@ public class RoadManager : MonoBehaviour
 		if (SceneWasLoaded)
 		{
             DifficultlyMod = PlayerPrefs.GetFloat("Difficulty");
+            PlayerName = PlayerPrefs.GetString("PlayerName");
         }
         Screen.lockCursor = true;
 		var m_inputObjectMgr = GameObject.Find("InputMgr");
