@@ -97,7 +97,7 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour behaviour in s_behaviours.ToArray())
 			{
-				if (behaviour.m_started && behaviour.isActiveAndEnabled && !behaviour.m_destroyed)
+				if (behaviour.m_started && behaviour.isActiveAndEnabled)
 					Send(behaviour, "Update");
 			}
 			foreach (Routine routine in s_routines.ToArray())
@@ -239,7 +239,6 @@ namespace UnityEngine
 			s_objects.Remove(go);
 			foreach (Component component in go.m_components)
 			{
-				component.m_destroyed = true;
 				if (component is MonoBehaviour behaviour)
 					s_behaviours.Remove(behaviour);
 			}
@@ -253,7 +252,7 @@ namespace UnityEngine
 		static void Advance(Routine routine)
 		{
 			s_routines.Remove(routine);
-			if (routine.owner.m_destroyed || !routine.body.MoveNext())
+			if (routine.owner.gameObject.m_destroyed || !routine.body.MoveNext())
 				return;
 			routine.resumeAt = Time.time + (routine.body.Current is WaitForSeconds wait ? wait.m_seconds : 0);
 			s_routines.Add(routine);

@@ -8,8 +8,6 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		internal bool m_destroyed;
-
 		public virtual string name { get; set; }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone((GameObject)original, position, rotation);
@@ -49,6 +47,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> m_components = new List<Component>();
+		internal bool m_destroyed;
 		internal bool m_active = true;
 		internal bool m_inScene = true;
 
