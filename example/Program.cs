@@ -36,10 +36,12 @@ public static class Program
 		string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 			return;
+		// A name to click or show may hold spaces ("Bus Stop").
+		string rest = line.Trim().Substring(words[0].Length).TrimStart();
 		switch (words[0])
 		{
 			case "click":
-				Target(words[1]).SendMessage("OnClick");
+				Target(rest).SendMessage("OnClick");
 				break;
 			case "slide":
 				Target(words[1]).GetComponent<UISlider>().value = Number(words[2]);
@@ -59,7 +61,7 @@ public static class Program
 					Engine.Step(FrameTime);
 				break;
 			case "show":
-				Show(words.Length > 1 ? words[1] : null);
+				Show(rest == "" ? null : rest);
 				break;
 			case "quit":
 				var menu = (MainMenu)Object.FindObjectOfType(typeof(MainMenu));
