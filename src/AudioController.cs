@@ -14,9 +14,8 @@ public class AudioController : MonoBehaviour {
 
     void Start () {
 
-        // PlayerPrefs.GetFloat returns 0 for a key that was never saved, so all audio is muted
-        // until MasterVolume has been stored.
-        AudioListener.volume = PlayerPrefs.GetFloat("MasterVolume");
+        // Full volume until MasterVolume has been stored.
+        AudioListener.volume = PlayerPrefs.GetFloat("MasterVolume", 1.0f);
 
         sources = new AudioSource[sourceCap];
 
@@ -47,7 +46,7 @@ public class AudioController : MonoBehaviour {
         {
             for (int i = 0; i < loopedSourceCap; i++)
             {
-                if (loopedSources[i].clip == sound.clip)
+                if (sound.clip != null && loopedSources[i].clip == sound.clip)
                 {
                     // With looping off, the current pass plays to its end instead of cutting off.
                     loopedSources[i].loop = false;
@@ -67,6 +66,7 @@ public class AudioController : MonoBehaviour {
                     if (loopedSources[i].isPlaying == false)
                     {
                         loopedSources[i].clip = sound.clip;
+                        loopedSources[i].loop = true;
                         loopedSources[i].volume = sound.volume;
                         loopedSources[i].Play();
                         break;

@@ -99,9 +99,9 @@ public class BusAnimHandler : MonoBehaviour
 
 
         // Z offsets set each needle's rest angle: +20 degrees for speed, -55 for heat and fuel.
-        speedDial.rotation = Quaternion.Euler(speedDial.rotation.x, speedDial.rotation.y, -dialRot + 20);
-        heatDial.rotation = Quaternion.Euler(heatDial.rotation.x, heatDial.rotation.y, -heatDialRot - 55);
-        fuelDial.rotation = Quaternion.Euler(fuelDial.rotation.x, fuelDial.rotation.y, -fuelDialRot - 55);
+        speedDial.rotation = Quaternion.Euler(speedDial.eulerAngles.x, speedDial.eulerAngles.y, -dialRot + 20);
+        heatDial.rotation = Quaternion.Euler(heatDial.eulerAngles.x, heatDial.eulerAngles.y, -heatDialRot - 55);
+        fuelDial.rotation = Quaternion.Euler(fuelDial.eulerAngles.x, fuelDial.eulerAngles.y, -fuelDialRot - 55);
     }
 
     /// <summary>

@@ -67,10 +67,10 @@ public class BusStop : MonoBehaviour
 				count = passengers.Length;
 				CanTrigger = true;
 			}
+
+			// Takes the passengers made here out of the shared pool that limits every stop.
+			m_roadMgr.NumPassengersLeftToSpawn -= count;
 		}
-		
-		// Takes the passengers made here out of the shared pool that limits every stop.
-		m_roadMgr.NumPassengersLeftToSpawn -= count;
     }
 
     void Update()
@@ -113,7 +113,7 @@ public class BusStop : MonoBehaviour
                 Destroy(passenger);
             }
 
-            count = passengers.Length;
+            count = 0;
         }
     }
 }

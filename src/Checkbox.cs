@@ -30,7 +30,7 @@ public class Checkbox : MonoBehaviour
 		{
 			checkedVis.SetActive(false);
 			unCheckedVis.SetActive(true);
-			AudioListener.volume = PlayerPrefs.GetFloat("MasterVolume");
+			AudioListener.volume = PlayerPrefs.GetFloat("MasterVolume", 1.0f);
 		}
 	}
 }

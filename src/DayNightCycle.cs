@@ -86,6 +86,7 @@ public class DayNightCycle : MonoBehaviour
             float newAmbient = RenderSettings.ambientLight.r - ((renderAmbientLight / (lengthOfDay / 2)) * changeMin);
             // Ambient stays grey, driven by the red channel alone.
             RenderSettings.ambientLight = new Color(newAmbient, newAmbient, newAmbient, 255);
+            RenderSettings.fogDensity -= (fogStartingInt / (lengthOfDay / 2)) * changeMin;
         }
         else
         {

@@ -63,7 +63,7 @@ public class InputManager : MonoBehaviour
 
         OperateDoor = inputDevice.Action4.WasPressed;
 
-        HeadlightSwitch = inputDevice.LeftBumper.WasPressed;
+        HeadlightSwitch = inputDevice.RightTrigger.WasPressed;
         InteriorLightSwitch = inputDevice.LeftTrigger.WasPressed;
         WiperToggle = inputDevice.RightStickButton.WasPressed;
         VisorToggle = inputDevice.LeftStickButton.WasPressed;

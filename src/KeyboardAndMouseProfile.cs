@@ -18,6 +18,7 @@ public class KeyboardAndMouseProfile : UnityInputDeviceProfile
 			new InputControlMapping { Target = InputControlType.Action4, Source = KeyCodeButton(KeyCode.E) },
 			new InputControlMapping { Target = InputControlType.LeftBumper, Source = KeyCodeButton(KeyCode.H) },
 			new InputControlMapping { Target = InputControlType.LeftTrigger, Source = KeyCodeButton(KeyCode.L) },
+			new InputControlMapping { Target = InputControlType.RightTrigger, Source = KeyCodeButton(KeyCode.F) },
 			new InputControlMapping { Target = InputControlType.RightBumper, Source = KeyCodeButton(KeyCode.R) },
 			new InputControlMapping { Target = InputControlType.RightStickButton, Source = KeyCodeButton(KeyCode.Q) },
 			new InputControlMapping { Target = InputControlType.LeftStickButton, Source = KeyCodeButton(KeyCode.V) },

@@ -17,7 +17,7 @@ public class MenuSettings : MonoBehaviour
 		slide = GetComponent<UISlider>();
 		if(difficulty == false)
 		{
-			slide.value = PlayerPrefs.GetFloat("MasterVolume");
+			slide.value = PlayerPrefs.GetFloat("MasterVolume", 1.0f);
 
 		}
 	}

@@ -117,6 +117,14 @@ public class MainTests
 		Assert.Equal(4, stop.transform.childCount);
 		Assert.False(stop.CanTrigger);
 		Assert.All(seats.GetComponentsInChildren<PassengerHandler>(), p => Assert.Contains("sittingSwitch", p.GetComponent<Animator>().triggers));
+
+		// Passengers cleared from a stop are gone: nobody boards there.
+		Play.MainLevel(6);
+		stop = Play.Road.RoadSegments.Select(s => s.transform.FindChild("Bus Stop").GetComponent<BusStop>()).First(s => s.CanTrigger && s.gameObject.activeInHierarchy);
+		stop.ClearPassengers();
+		stop.transform.parent.position = new Vector3(0, 0, 8);
+		Play.Do("press E", "wait 1");
+		Assert.Equal(32, Play.Bus.transform.FindChild("PassengerSlots").childCount);
 	}
 
 	[Fact]
@@ -187,17 +195,18 @@ public class MainTests
 	}
 
 	[Fact]
-	public void HAndLSwitchTheHeadlightAndInteriorLights()
+	public void FAndLSwitchTheHeadlightAndInteriorLightsAndTheHornLeavesThem()
 	{
 		Play.MainLevel();
 		LightManager lights = Play.Bus.GetComponent<LightManager>();
 		Light[] interior = { lights.interiorLight1, lights.interiorLight2, lights.interiorLight3 };
+		Play.Do("press H", "wait 0.1");
 		Assert.False(lights.headLight1.enabled || interior.Any(l => l.enabled));
 
-		Play.Do("press H", "wait 0.1");
+		Play.Do("press F", "wait 0.1");
 		Assert.True(lights.headLight1.enabled);
 		Assert.True(Play.Sounding("LightSwitch"));
-		Play.Do("release H", "wait 0.02", "press H", "wait 0.1");
+		Play.Do("release F", "wait 0.02", "press F", "wait 0.1");
 		Assert.False(lights.headLight1.enabled);
 
 		Play.Do("press L", "wait 0.1");
@@ -276,6 +285,9 @@ public class MainTests
 		Assert.False(loop.isPlaying);
 		Play.Do("wait 0.3");
 		Assert.Null(loop.clip);
+		audio.LoopedAudio(beep, true);
+		Play.Do("wait 1.5");
+		Assert.True(loop.isPlaying);
 
 		audio.PlayThreeDAudio(beep, new Vector3(1, 2, 3));
 		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("Beep(AUDIO)").transform.position);
@@ -303,7 +315,7 @@ public class MainTests
 		Assert.Equal(1 - 2 * step, cycle.sun.intensity, 0.0001f);
 		Play.Do("wait 30");
 		Assert.Equal(1 - step, cycle.sun.intensity, 0.0001f);
-		Assert.Equal(0.01f * (1 + step), RenderSettings.fogDensity, 0.00001f);
+		Assert.Equal(0.01f * (1 - step), RenderSettings.fogDensity, 0.00001f);
 	}
 
 	[Fact]

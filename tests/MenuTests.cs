@@ -21,8 +21,12 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void VolumeSliderStartsAtTheSavedVolumeAndSetsIt()
+	public void VolumeSliderStartsAtTheSavedVolumeOrFullAndSetsIt()
 	{
+		Play.MenuLevel();
+		Play.Do("click OptionsButton", "wait 0.02");
+		Assert.Equal(1f, Play.Get<UISlider>("VolumeSlider").value);
+
 		Play.MenuLevel();
 		PlayerPrefs.SetFloat("MasterVolume", 0.6f);
 		Play.Do("click OptionsButton", "wait 0.02");

@@ -9,7 +9,7 @@ namespace InControl
 	public enum InputControlType
 	{
 		DPadLeft, DPadRight, Action1, Action2, Action3, Action4, LeftBumper, RightBumper, LeftTrigger,
-		LeftStickButton, RightStickButton, RightStickX, RightStickY, Command, MiscButton
+		RightTrigger, LeftStickButton, RightStickButton, RightStickX, RightStickY, Command, MiscButton
 	}
 
 	public class InputControl
@@ -60,6 +60,7 @@ namespace InControl
 		public InputControl LeftBumper => GetControl(InputControlType.LeftBumper);
 		public InputControl RightBumper => GetControl(InputControlType.RightBumper);
 		public InputControl LeftTrigger => GetControl(InputControlType.LeftTrigger);
+		public InputControl RightTrigger => GetControl(InputControlType.RightTrigger);
 		public InputControl LeftStickButton => GetControl(InputControlType.LeftStickButton);
 		public InputControl RightStickButton => GetControl(InputControlType.RightStickButton);
 

@@ -296,7 +296,7 @@ namespace UnityEngine
 
 		static T Get<T>(string key, T missing) => s_values.TryGetValue(key, out object value) && value is T found ? found : missing;
 
-		public static float GetFloat(string key) => Get(key, 0f);
+		public static float GetFloat(string key, float defaultValue = 0f) => Get(key, defaultValue);
 		public static int GetInt(string key) => Get(key, 0);
 		public static string GetString(string key) => Get(key, "");
 		public static void SetFloat(string key, float value) => s_values[key] = value;
@@ -318,7 +318,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		A, D, E, H, L, Q, R, S, V, W, F1, UpArrow, DownArrow, LeftArrow, RightArrow, Mouse1
+		A, D, E, F, H, L, Q, R, S, V, W, F1, UpArrow, DownArrow, LeftArrow, RightArrow, Mouse1
 	}
 
 	public static class Input

@@ -150,6 +150,20 @@ namespace UnityEngine
 			set => localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value;
 		}
 
+		// The world rotation as the degrees that Quaternion.Euler takes (-180 to 180).
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				Quaternion q = rotation;
+				const double toDegrees = 180 / Math.PI;
+				double x = Math.Asin(Mathf.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1));
+				double y = Math.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y));
+				double z = Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z));
+				return new Vector3((float)(x * toDegrees), (float)(y * toDegrees), (float)(z * toDegrees));
+			}
+		}
+
 		// Keeps the world position and rotation.
 		public Transform parent
 		{
