@@ -15,8 +15,7 @@ public class FreeLook : MonoBehaviour {
 	// Use this for initialization
 	public void Start () 
     {
-		GameObject inputMgr = GameObject.Find("InputMgr");
-		m_inputMgr = inputMgr.GetComponent<InputManager>();
+		m_inputMgr = GameObject.Find("InputMgr").GetComponent<InputManager>();
 
 	}
 	

@@ -50,8 +50,7 @@ public class RoadManager : MonoBehaviour
             PlayerName = PlayerPrefs.GetString("PlayerName");
         }
         Screen.lockCursor = true;
-		var m_inputObjectMgr = GameObject.Find("InputMgr");
-		m_inputMgr = m_inputObjectMgr.GetComponent<InputManager>();
+		m_inputMgr = GameObject.Find("InputMgr").GetComponent<InputManager>();
 		m_bus = GameObject.Find("Bus");
 		StartWheelTransform = GameObject.Find("ik_SteeringWheel").transform;
 		m_roadSeg1 = Resources.Load<GameObject>("RoadSeg1");
