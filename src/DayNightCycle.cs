@@ -75,8 +75,8 @@ public class DayNightCycle : MonoBehaviour
         if(currentTimeOfDay >= lengthOfDay / 2)
         {
             //night light down, brightness down, darken ambient by a % of night light denominator
-            Color adjustColo = new Color((r / (lengthOfDay / 2)) * changeMin, (g / (lengthOfDay / 2)) * changeMin, (b / (lengthOfDay / 2)) * changeMin);
-            mainCam.backgroundColor -= adjustColo;
+            Color adjustColor = new Color((r / (lengthOfDay / 2)) * changeMin, (g / (lengthOfDay / 2)) * changeMin, (b / (lengthOfDay / 2)) * changeMin);
+            mainCam.backgroundColor -= adjustColor;
             // The other cameras and the fog copy the main camera colour to stay matched.
             otherCam2.backgroundColor = mainCam.backgroundColor;
             otherCam3.backgroundColor = mainCam.backgroundColor;
@@ -90,8 +90,8 @@ public class DayNightCycle : MonoBehaviour
         }
         else
         {
-            Color adjustColo = new Color((r / (lengthOfDay / 2)) * changeMin, (g / (lengthOfDay / 2)) * changeMin, (b / (lengthOfDay / 2)) * changeMin);
-            mainCam.backgroundColor += adjustColo;  
+            Color adjustColor = new Color((r / (lengthOfDay / 2)) * changeMin, (g / (lengthOfDay / 2)) * changeMin, (b / (lengthOfDay / 2)) * changeMin);
+            mainCam.backgroundColor += adjustColor;  
             RenderSettings.fogColor = mainCam.backgroundColor;
             otherCam2.backgroundColor = mainCam.backgroundColor;
             otherCam3.backgroundColor = mainCam.backgroundColor;
