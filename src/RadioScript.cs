@@ -8,7 +8,7 @@ public class RadioScript : MonoBehaviour
 	public AudioClipContainer[] songs;
 	public AudioClipContainer radioOnSound;
 	public AudioClipContainer radioOffSound;
-	AudioSource currentClip;
+	AudioSource radioSource;
 	float currentVol;
 	InputManager m_inputMgr;
 	int currentRadio;
@@ -25,7 +25,7 @@ public class RadioScript : MonoBehaviour
 		shuffleRadio();
 		shuffleSongs();
 		StartCoroutine(DelayStart());
-		currentClip = gameObject.AddComponent<AudioSource>();
+		radioSource = gameObject.AddComponent<AudioSource>();
 		currentRadio = radioClips.Length;
 		currentSong = songs.Length;
 	}
@@ -35,11 +35,11 @@ public class RadioScript : MonoBehaviour
 	{
 		if(radioOn == false)
 		{
-			currentClip.volume = 0.0f;
+			radioSource.volume = 0.0f;
 		}
 		else
 		{
-			currentClip.volume = currentVol;
+			radioSource.volume = currentVol;
 		}
 
 		if (m_inputMgr.ToggleRadio)
@@ -57,8 +57,8 @@ public class RadioScript : MonoBehaviour
 				shuffleRadio();
 				currentRadio = 0;
 			}
-			currentClip.PlayOneShot(radioClips[currentRadio].clip);
-			currentClip.volume = radioClips[currentRadio].volume;
+			radioSource.PlayOneShot(radioClips[currentRadio].clip);
+			radioSource.volume = radioClips[currentRadio].volume;
 			currentVol = radioClips[currentRadio].volume;
 			StartCoroutine(DelayNext(radioClips[currentRadio].clip.length));
 		}
@@ -70,8 +70,8 @@ public class RadioScript : MonoBehaviour
 				shuffleSongs();
 				currentSong = 0;
 			}
-			currentClip.PlayOneShot(songs[currentSong].clip);
-			currentClip.volume = songs[currentSong].volume;
+			radioSource.PlayOneShot(songs[currentSong].clip);
+			radioSource.volume = songs[currentSong].volume;
 			currentVol = songs[currentSong].volume;
 			StartCoroutine(DelayNext(songs[currentSong].clip.length));
 		}
